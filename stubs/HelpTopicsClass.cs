@@ -11,7 +11,7 @@ namespace CRMIMODULELib
     /// </summary>
     public class HelpTopicsClass
     {
-        public static readonly string TOPICS_FILE = "HelpTopics.txt";
+        private const string TOPICS_FILE = "HelpTopics.txt";
 
         public void GetTopicProperties(string helpTopicID, out string strFile, out string strTopic)
         {
