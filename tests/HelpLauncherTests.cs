@@ -18,12 +18,13 @@ namespace OperationsDownloads.Tests
             StringWriter errors = new StringWriter();
             TextWriter oldError = Console.Error;
             Environment.SetEnvironmentVariable("HHCTRL_LOG", strLog);
-            Console.SetError(errors);
             try
             {
                 using (Form form = new Form())
                 {
                     HelpLauncher.Launch(form, Properties.Resources.IDS_HelpTopicID_0);
+                    // only now: Mono's X11 driver may print its own warnings on standard error as it starts
+                    Console.SetError(errors);
                     HelpLauncher.Launch(form, "NoSuchTopic");
                 }
                 Assert.Equal(new[] { "HtmlHelp file=OperationsDownloads.chm command=0 topic=Operations/Downloads.htm" },
